@@ -39,6 +39,7 @@ namespace smartUpdate
             Point p2 = p1;
             Point p3 = new Point(this.Width, 0);
             g.DrawLine(p, p2, p3);
+            p.Dispose();
 
         }
     }

@@ -25,8 +25,6 @@ namespace smartUpdate
 
         public delegate void FileExistsEvent(FileExistsEventArgs e);
         public event FileExistsEvent FileExistsCompleted;
-        Uri uristring;
-       
 
         List<Uri> UriCollection;
         long InComingBytes = 0;
@@ -39,47 +37,40 @@ namespace smartUpdate
         /// </summary>
         public void FileExists(Uri UriString)
         {
-            // Stored in a field read by the worker, so a second call before the first thread reads
-            // it changes which address is checked.
-            uristring = UriString;
-            Thread thrd = new Thread(new ThreadStart(fileexists));
-            thrd.Start();
+            // Handed to the worker as its start argument, so each call checks its own address.
+            Thread thrd = new Thread(new ParameterizedThreadStart(fileexists));
+            thrd.Start(UriString);
         }
-        private void fileexists()
+        private void fileexists(object uristring)
         {
             try
             {
                 FileExistsEventArgs arg;
-                WebRequest req = WebRequest.Create(uristring);
+                WebRequest req = WebRequest.Create((Uri)uristring);
                 req.Method = "HEAD";
                 WebResponse resp = req.GetResponse();
                 int ContentLength;
-                // When Content-Length is missing or not an int, no event is raised at all.
-                if (int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength))
+                // A length of 0 or 1 counts as "does not exist", not only a failed request. An
+                // answer without Content-Length, or with one that is not an int, counts as existing.
+                if (!int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength) || ContentLength > 1)
                 {
-
-                    // A length of 0 or 1 counts as "does not exist", not only a failed request.
-                    if (ContentLength > 1)
+                    if (FileExistsCompleted != null)
                     {
-                        if (FileExistsCompleted != null)
-                        {
-                            arg = new FileExistsEventArgs();
-                            arg.FileExists = true;
-                            FileExistsCompleted(arg);
+                        arg = new FileExistsEventArgs();
+                        arg.FileExists = true;
+                        FileExistsCompleted(arg);
 
-                        }
                     }
-                    else
+                }
+                else
+                {
+                    if (FileExistsCompleted != null)
                     {
-                        if (FileExistsCompleted != null)
-                        {
-                            arg = new FileExistsEventArgs();
-                            arg.FileExists = false;
-                            FileExistsCompleted(arg);
+                        arg = new FileExistsEventArgs();
+                        arg.FileExists = false;
+                        FileExistsCompleted(arg);
 
-                        }
                     }
-
                 }
                 resp.Close();
 

@@ -30,7 +30,7 @@ namespace smartUpdate
 
             // The reader is closed before this writer opens the same path.
             StreamWriter sw = new StreamWriter(DebugFileLocation);
-            sw.WriteLine(old);
+            sw.Write(old);
             sw.WriteLine(DateTime.Now.ToLongTimeString() + ": " + msg);
             sw.Close();
         }

@@ -104,31 +104,27 @@ namespace smartUpdate
                 URI = (setting.UpdateUri);
                 WebRequest req = WebRequest.Create(URI);
                 // A HEAD request reads only the size first. The body is downloaded only when
-                // Content-Length is more than 1.
+                // Content-Length is more than 1, or when the header is missing or not a number.
                 req.Method = "HEAD";
                 WebResponse resp = req.GetResponse();
                 int ContentLength;
-                // When the header is missing or not a number, neither branch runs and no event is
-                // raised.
-                if (int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength))
+                if (!int.TryParse(resp.Headers.Get("Content-Length"), out ContentLength) || ContentLength > 1)
                 {
-                    if (ContentLength > 1)
+                    // Closes the HEAD response before the download starts. The result then
+                    // arrives later through checker_DownloadStringCompleted.
+                    resp.Close();
+                    WebClient wc = new WebClient();
+                    wc.DownloadStringCompleted += checker_DownloadStringCompleted;
+                    wc.DownloadStringAsync(URI);
+                }
+                else
+                {
+                    resp.Close();
+                    if (HiddenSearchCompleted != null)
                     {
-                        // Closes the HEAD response before the download starts. The result then
-                        // arrives later through checker_DownloadStringCompleted.
-                        resp.Close();
-                        WebClient wc = new WebClient();
-                        wc.DownloadStringCompleted += checker_DownloadStringCompleted;
-                        wc.DownloadStringAsync(URI);
-                    }
-                    else
-                    {
-                        if (HiddenSearchCompleted != null)
-                        {
-                            HiddenSearchArgs args = new HiddenSearchArgs();
-                            args.UpdateAvailable = false;
-                            HiddenSearchCompleted((args));
-                        }
+                        HiddenSearchArgs args = new HiddenSearchArgs();
+                        args.UpdateAvailable = false;
+                        HiddenSearchCompleted((args));
                     }
                 }
             }
@@ -148,16 +144,15 @@ namespace smartUpdate
         {
             try
             {
-                // An empty body raises no event at all.
+                // An empty body, which arrives only when the HEAD answer had no Content-Length, is
+                // reported as no update.
                 if (e.Result != "")
                 {
                     // Splits on both CRLF and LF, so server files with either line ending give the
                     // same first line.
                     string[] Releases = ((string)e.Result).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
-                    // Dots are removed and the digits compared as whole numbers. For example,
-                    // "1.2.4" becomes 124 and beats "1.2.3" at 123.
-                    if (Convert.ToInt64((string)(Releases)[0].Replace(".", "")) > Convert.ToInt64(setting.ApplicationVersion.Replace(".", "")))
+                    if (IsNewer(Releases[0], setting.ApplicationVersion))
                     {
                         if (HiddenSearchCompleted != null)
                         {
@@ -176,6 +171,12 @@ namespace smartUpdate
                         }
                     }
                 }
+                else if (HiddenSearchCompleted != null)
+                {
+                    HiddenSearchArgs args = new HiddenSearchArgs();
+                    args.UpdateAvailable = false;
+                    HiddenSearchCompleted((args));
+                }
 
             }
             catch
@@ -187,6 +188,24 @@ namespace smartUpdate
                     HiddenSearchCompleted((args));
                 }
             }
+        }
+
+        /// <summary>
+        /// Compares the versions part by part as whole numbers, a missing part counting as 0. For
+        /// example, "1.2.10" beats "1.2.9" and "1.1.0" beats "1.0.0.0".
+        /// </summary>
+        internal static bool IsNewer(string release, string installed)
+        {
+            string[] r = release.Split('.');
+            string[] i = installed.Split('.');
+            for (int n = 0; n < Math.Max(r.Length, i.Length); n++)
+            {
+                long a = n < r.Length ? Convert.ToInt64(r[n]) : 0;
+                long b = n < i.Length ? Convert.ToInt64(i[n]) : 0;
+                if (a != b)
+                    return a > b;
+            }
+            return false;
         }
 
         /// <summary>

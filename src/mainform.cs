@@ -77,8 +77,8 @@ namespace smartUpdate
                 SetupUri = new Uri(Releases[1]);
                 Report("Veröffentlichte Version: " + Releases[0] + " > Setup: " + SetupUri);
 
-                // Compared as HiddenSearch does: dots removed, whole numbers.
-                if (Convert.ToInt64(Releases[0].Replace(".", "")) > Convert.ToInt64(setting.ApplicationVersion.Replace(".", "")))
+                // Compared as HiddenSearch does.
+                if (UpdateSystem.IsNewer(Releases[0], setting.ApplicationVersion))
                 {
                     lblHeadline.Text = "Eine neue Version ist verfügbar.";
                     btnUpdate.Enabled = true;

@@ -8,13 +8,14 @@ using System.Threading;
 namespace smartUpdate.Tests
 {
     /// <summary>
-    /// Serves the files a test writes on 127.0.0.1 (HEAD with Content-Length only), 404 for
-    /// the rest, and keeps each request as "METHOD /path".
+    /// Serves the files a test writes on 127.0.0.1 (HEAD with Content-Length only, none for the
+    /// paths in Chunked), 404 for the rest, and keeps each request as "METHOD /path".
     /// </summary>
     class TestServer : IDisposable
     {
         readonly HttpListener listener = new HttpListener();
         public readonly Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
+        public readonly HashSet<string> Chunked = new HashSet<string>();
         public readonly ConcurrentQueue<string> Requests = new ConcurrentQueue<string>();
         public readonly string Root;
 
@@ -49,7 +50,10 @@ namespace smartUpdate.Tests
                     context.Response.StatusCode = 404;
                 else
                 {
-                    context.Response.ContentLength64 = body.Length;
+                    if (Chunked.Contains(path))
+                        context.Response.SendChunked = true;
+                    else
+                        context.Response.ContentLength64 = body.Length;
                     if (method != "HEAD")
                         context.Response.OutputStream.Write(body, 0, body.Length);
                 }

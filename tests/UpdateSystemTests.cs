@@ -48,9 +48,20 @@ namespace smartUpdate.Tests
             {
                 server.Files["/version.txt"] = Encoding.ASCII.GetBytes("1.2.4\r\nsetup.exe");
                 server.Files["/short.txt"] = Encoding.ASCII.GetBytes("9");
+                server.Files["/three.txt"] = Encoding.ASCII.GetBytes("1.1.0");
+                server.Files["/chunked.txt"] = server.Files["/version.txt"];
+                server.Files["/empty.txt"] = new byte[0];
+                server.Chunked.Add("/chunked.txt");
+                server.Chunked.Add("/empty.txt");
                 Assert.True(Search(server["version.txt"], "1.2.3"));
                 Assert.False(Search(server["version.txt"], "1.2.4"));
                 Assert.False(Search(server["short.txt"], "1.0"));
+                // Parts are compared one by one, whatever their digit or part counts.
+                Assert.True(Search(server["three.txt"], "1.0.0.0"));
+                Assert.False(Search(server["three.txt"], "1.1.0.0"));
+                // Without Content-Length the text is read and compared all the same.
+                Assert.True(Search(server["chunked.txt"], "1.2.3"));
+                Assert.False(Search(server["empty.txt"], "1.0"));
             }
         }
 

@@ -57,14 +57,18 @@ namespace smartUpdate.Tests
                 Collect(child, shown);
         }
 
-        [Fact]
-        public void SilentUpdateShowsTheReleaseThenDownloadsAndStartsTheSetup()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SilentUpdateShowsTheReleaseThenDownloadsAndStartsTheSetup(bool chunked)
         {
             string name = "setup-" + Guid.NewGuid().ToString("N") + ".exe";
             string ran = Path.Combine(Path.GetTempPath(), Path.ChangeExtension(name, ".log"));
             using (TestServer server = new TestServer())
             {
                 server.Files["/" + name] = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "setup.exe"));
+                if (chunked)
+                    server.Chunked.Add("/" + name);
                 HashSet<string> shown = RunWindow(server, name, s => File.Exists(ran));
 
                 Assert.Contains("1.0.0.0", shown);
