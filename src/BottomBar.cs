@@ -29,16 +29,14 @@ namespace smartUpdate
 
         private void Panel1_Paint(object sender, PaintEventArgs e)
         {
-            Color col = new Color();
-            col = Color.FromArgb(223, 223, 223);
+            Color col = Color.FromArgb(223, 223, 223);
 
             Graphics g = e.Graphics;
             Pen p = new Pen(col);
             Point p1 = new Point(0, 0);
             // Both ends sit on row 0, so the line is a one-pixel separator across the top edge.
-            Point p2 = p1;
-            Point p3 = new Point(this.Width, 0);
-            g.DrawLine(p, p2, p3);
+            Point p2 = new Point(this.Width, 0);
+            g.DrawLine(p, p1, p2);
             p.Dispose();
 
         }

@@ -50,7 +50,7 @@ namespace smartUpdate
             // The line starts 5 pixels after the measured caption and runs to the right edge at
             // half the height. For a 20-pixel-high control it is drawn at y = 10.
             using (Pen p = new Pen(SeperatorColor))
-                e.Graphics.DrawLine(p, new Point((int)Math.Round(MeasuredText.Width) + 5, (int)Math.Round(this.Height/ 2.0d)), new Point((int)this.Width, (int)Math.Round(this.Height / 2.0d)));
+                e.Graphics.DrawLine(p, new Point((int)Math.Round(MeasuredText.Width) + 5, (int)Math.Round(this.Height/ 2.0d)), new Point(this.Width, (int)Math.Round(this.Height / 2.0d)));
         }
         
     }

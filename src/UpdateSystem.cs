@@ -100,8 +100,7 @@ namespace smartUpdate
             ValidateConfiguration();
             try
             {
-                Uri URI;
-                URI = (setting.UpdateUri);
+                Uri URI = setting.UpdateUri;
                 WebRequest req = WebRequest.Create(URI);
                 // A HEAD request reads only the size first. The body is downloaded only when
                 // Content-Length is more than 1, or when the header is missing or not a number.
@@ -124,7 +123,7 @@ namespace smartUpdate
                     {
                         HiddenSearchArgs args = new HiddenSearchArgs();
                         args.UpdateAvailable = false;
-                        HiddenSearchCompleted((args));
+                        HiddenSearchCompleted(args);
                     }
                 }
             }
@@ -136,7 +135,7 @@ namespace smartUpdate
                 {
                     HiddenSearchArgs args = new HiddenSearchArgs();
                     args.UpdateAvailable = false;
-                    HiddenSearchCompleted((args));
+                    HiddenSearchCompleted(args);
                 }
             }
         }
@@ -150,7 +149,7 @@ namespace smartUpdate
                 {
                     // Splits on both CRLF and LF, so server files with either line ending give the
                     // same first line.
-                    string[] Releases = ((string)e.Result).Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
+                    string[] Releases = e.Result.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
                     if (IsNewer(Releases[0], setting.ApplicationVersion))
                     {
@@ -158,7 +157,7 @@ namespace smartUpdate
                         {
                             HiddenSearchArgs args = new HiddenSearchArgs();
                             args.UpdateAvailable = true;
-                            HiddenSearchCompleted((args));
+                            HiddenSearchCompleted(args);
                         }
                     }
                     else
@@ -167,7 +166,7 @@ namespace smartUpdate
                         {
                             HiddenSearchArgs args = new HiddenSearchArgs();
                             args.UpdateAvailable = false;
-                            HiddenSearchCompleted((args));
+                            HiddenSearchCompleted(args);
                         }
                     }
                 }
@@ -175,7 +174,7 @@ namespace smartUpdate
                 {
                     HiddenSearchArgs args = new HiddenSearchArgs();
                     args.UpdateAvailable = false;
-                    HiddenSearchCompleted((args));
+                    HiddenSearchCompleted(args);
                 }
 
             }
@@ -185,7 +184,7 @@ namespace smartUpdate
                 {
                     HiddenSearchArgs args = new HiddenSearchArgs();
                     args.UpdateAvailable = false;
-                    HiddenSearchCompleted((args));
+                    HiddenSearchCompleted(args);
                 }
             }
         }
