@@ -14,7 +14,7 @@ namespace smartUpdate
     {
         public BottomBar()
         {
-            Paint += new PaintEventHandler(Panel1_Paint);
+            Paint += new PaintEventHandler(BottomBar_Paint);
             
             BackColor = Color.FromArgb(240, 240, 240);
            
@@ -27,7 +27,7 @@ namespace smartUpdate
         }
 
 
-        private void Panel1_Paint(object sender, PaintEventArgs e)
+        private void BottomBar_Paint(object sender, PaintEventArgs e)
         {
             Color col = Color.FromArgb(223, 223, 223);
 

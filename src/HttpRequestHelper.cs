@@ -27,7 +27,7 @@ namespace smartUpdate
         public event FileExistsEvent FileExistsCompleted;
 
         List<Uri> UriCollection;
-        long InComingBytes = 0;
+        long IncomingKilobytes = 0;
 
         
 
@@ -35,18 +35,18 @@ namespace smartUpdate
         /// Returns at once; the answer arrives later through FileExistsCompleted, raised on the
         /// worker thread rather than the caller's.
         /// </summary>
-        public void FileExists(Uri UriString)
+        public void FileExists(Uri FileUri)
         {
             // Handed to the worker as its start argument, so each call checks its own address.
             Thread thrd = new Thread(new ParameterizedThreadStart(fileexists));
-            thrd.Start(UriString);
+            thrd.Start(FileUri);
         }
-        private void fileexists(object uristring)
+        private void fileexists(object fileUri)
         {
             try
             {
                 FileExistsEventArgs arg;
-                WebRequest req = WebRequest.Create((Uri)uristring);
+                WebRequest req = WebRequest.Create((Uri)fileUri);
                 req.Method = "HEAD";
                 WebResponse resp = req.GetResponse();
                 int ContentLength;
@@ -92,7 +92,7 @@ namespace smartUpdate
 
 
         /// <summary>
-        /// Runs in the background and raises no event; the total lands only in InComingBytes.
+        /// Runs in the background and raises no event; the total lands only in IncomingKilobytes.
         /// </summary>
         public void GetSize(List<Uri> UriList)
         {
@@ -105,7 +105,7 @@ namespace smartUpdate
 
         private void getsize()
         {
-            // Any failed request abandons the whole total, leaving InComingBytes at its previous
+            // Any failed request abandons the whole total, leaving IncomingKilobytes at its previous
             // value.
             try
             {
@@ -125,8 +125,7 @@ namespace smartUpdate
 
                     resp.Close();
                 }
-                // Despite the name, the stored total is in kilobytes.
-                InComingBytes = Convert.ToInt64(number);
+                IncomingKilobytes = Convert.ToInt64(number);
                 
             }
             catch

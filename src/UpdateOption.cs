@@ -62,14 +62,14 @@ namespace smartUpdate
             get { return _includeChangelog; }
             set { _includeChangelog = value; }
         }
-        Icon _acoIco;
+        Icon _appIcon;
         /// <summary>
         /// Required. Validation throws when it is null.
         /// </summary>
         public Icon ApplicationIcon
         {
-            get { return _acoIco; }
-            set { _acoIco = value; }
+            get { return _appIcon; }
+            set { _appIcon = value; }
         }
         Modus _UpdModus;
         public Modus UpdateModus
@@ -83,11 +83,11 @@ namespace smartUpdate
             get { return _proxyMode; }
             set { _proxyMode = value; }
         }
-        WebProxy _proxyUri;
+        WebProxy _proxy;
         public WebProxy Proxy
         {
-            get { return _proxyUri; }
-            set { _proxyUri = value; }
+            get { return _proxy; }
+            set { _proxy = value; }
         }
         private bool _debugmode;
         public bool DebugMode
